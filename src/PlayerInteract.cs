@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerInteract : MonoBehaviour
+{
+    public PlayerLook playerLook;
+    public int InteractionLockRequests;
+}

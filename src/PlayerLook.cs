@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayerLook : MonoBehaviour
+{
+    public PlayerMovement playerMovement;
+    public int RotationLockRequests;
+    public float lookSensitivity;
+    public float zoomSensitivity;
+}
