@@ -196,6 +196,12 @@ public class MenuController : MonoBehaviour
             .WithControlsExcluding("/Keyboard/Escape")
             .WithCancelingThrough("/Keyboard/Escape")
             .OnMatchWaitForAnother(0.1f)
+            .OnCancel(operation =>
+            {
+                callback(null);
+                operation.Dispose();
+                inputManager.Enable();
+            })
             .OnComplete(operation =>
             {
                 callback(operation.canceled

@@ -32,10 +32,8 @@ public class PlayerControls
         public InputAction SecondaryInteract = new("/Keyboard/f");
         public InputAction ScrollAction = new("/Mouse/scroll");
 
-        public InputAction[] actions => new[]
-        {
-            Movement, Jump, Sprint, PrimaryAction, SecondaryAction, PrimaryInteract, SecondaryInteract, ScrollAction
-        };
+        public InputAction[] actions =>
+            [Movement, Jump, Sprint, PrimaryAction, SecondaryAction, PrimaryInteract, SecondaryInteract, ScrollAction];
 
         public void SetCallbacks(IPlayerActions instance)
         {

@@ -9,7 +9,7 @@ namespace UnityEngine.InputSystem
     {
         internal static InputActionRebindingExtensions.RebindingOperation rebinding;
         public string path;
-        public string name => path.Substring(path.LastIndexOf('/') + 1);
+        public string name => path[(path.LastIndexOf('/') + 1)..];
 
         public static void Press(string path)
         {
@@ -20,7 +20,7 @@ namespace UnityEngine.InputSystem
             }
 
             InputAction.all.Where(action => action.enabled && action.controls[0].path == path).ToList()
-                .ForEach(action => action.performed?.Invoke(new InputAction.CallbackContext()));
+                .ForEach(action => action.performed?.Invoke(default));
         }
     }
 
@@ -33,7 +33,7 @@ namespace UnityEngine.InputSystem
 
         public InputAction(string binding)
         {
-            controls = new[] { new InputControl { path = binding } };
+            controls = [new InputControl { path = binding }];
             all.Add(this);
         }
 
@@ -53,9 +53,9 @@ namespace UnityEngine.InputSystem
         public class RebindingOperation
         {
             internal InputAction action;
-            private string excluded;
             private string cancelingPath;
             private Action<RebindingOperation> onComplete;
+            private Action<RebindingOperation> onCancel;
             public bool canceled;
             public InputControl selectedControl;
 
@@ -65,7 +65,7 @@ namespace UnityEngine.InputSystem
                 return this;
             }
 
-            public RebindingOperation WithControlsExcluding(string path) => With(() => excluded = path);
+            public RebindingOperation WithControlsExcluding(string path) => this;
 
             public RebindingOperation WithCancelingThrough(string path) => With(() => cancelingPath = path);
 
@@ -73,18 +73,17 @@ namespace UnityEngine.InputSystem
 
             public RebindingOperation OnComplete(Action<RebindingOperation> callback) => With(() => onComplete = callback);
 
+            public RebindingOperation OnCancel(Action<RebindingOperation> callback) => With(() => onCancel = callback);
+
             public RebindingOperation Start() => With(() => InputControl.rebinding = this);
 
             internal void Match(InputControl control)
             {
                 canceled = control.path == cancelingPath;
-                if (canceled || control.path != excluded)
-                {
-                    action.controls[0] = canceled ? action.controls[0] : control;
-                    selectedControl = control;
-                    InputControl.rebinding = null;
-                    onComplete(this);
-                }
+                action.controls[0] = canceled ? action.controls[0] : control;
+                selectedControl = control;
+                InputControl.rebinding = null;
+                (canceled ? onCancel : onComplete)?.Invoke(this);
             }
 
             public void Dispose()

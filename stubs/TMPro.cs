@@ -1,9 +1,7 @@
 // Stand-in for TextMesh Pro: a UI text is the string it shows.
-using UnityEngine;
-
 namespace TMPro
 {
-    public class TextMeshProUGUI : MonoBehaviour
+    public class TextMeshProUGUI
     {
         public string text;
     }

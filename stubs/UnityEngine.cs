@@ -92,7 +92,7 @@ namespace UnityEngine
         public float y = y;
         public float z = z;
 
-        public static Vector3 up => new Vector3(0, 1, 0);
+        public static Vector3 up => new(0, 1, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator *(Vector3 a, float b) => new(a.x * b, a.y * b, a.z * b);
     }
@@ -127,11 +127,9 @@ namespace UnityEngine
         public static void Quit() => quitting?.Invoke();
     }
 
-    public class SpaceAttribute : Attribute
+    public class SpaceAttribute(float height) : Attribute
     {
-        public SpaceAttribute(float height)
-        {
-        }
+        public float height = height;
     }
 }
 

@@ -46,7 +46,7 @@ public class JobTests
     public void SpawnedPlayer()
     {
         int connections = Player.connections;
-        string output = Run("press /Mouse/leftButton\nRebindTest1\npress /Mouse/leftButton");
+        string output = Run("rebind Sprint\npress /Keyboard/Escape\npress /Mouse/leftButton\nRebindTest1\npress /Mouse/leftButton");
         Assert.EndsWith($"| player {connections + 3} | {Player.successfulConnections} | False | True\n", output);
         Assert.Equal(20, GameObject.FindObjectOfType<Player>().transform.position.y);
     }
